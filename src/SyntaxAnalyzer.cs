@@ -36,6 +36,7 @@ namespace ralrivo
         public static bool checkSyntax(String[] lines)
         {
             CODE.Clear();
+            symbolTable.Clear();
             copyString(lines);
             startOfLine = true;
             isExecute = true;
@@ -47,8 +48,8 @@ namespace ralrivo
             prefixNotaCO = "";
             printList.Clear();
 
-            // IT must be row 0; several methods write symbolTable[0][1] directly. The table is not
-            // cleared here, so each check adds another IT row on top of the old rows.
+            // IT must be row 0; several methods write symbolTable[0][1] directly. The table is
+            // cleared above, so each check starts with IT alone.
             symbolTable.Add(new string[2] {"IT", "NOOB"});
 
             isProgram();
@@ -330,7 +331,7 @@ namespace ralrivo
             }
             else if (!literal.Equals(""))
             {
-                CODE[0] = CODE[0].Substring(literal.Length);
+                CODE[0] = CODE[0].Substring(CODE[0].IndexOf(literal) + literal.Length);
                 if (isExecute) {
                     symbolTable[0][1] = literal;
                 }
@@ -944,13 +945,11 @@ namespace ralrivo
                 {
                     bool reportFloatValue = false;
                     float result = prefixNotationMathSolver(ref reportFloatValue);
-                    if (!reportFloatValue)
+                    if (!reportFloatValue && isExecute)
                     {
-                        // Unlike most other paths, this store ignores isExecute, so an ITZ math
-                        // value is written even in a skipped branch.
                         symbolTable[variableIndex][1] = ((int)result).ToString();
                     }
-                    else
+                    else if (isExecute)
                     {
                         symbolTable[variableIndex][1] = result.ToString("N1");
                     }
@@ -963,7 +962,9 @@ namespace ralrivo
                 }
                 else if(isCompOp() || isBoolOperation()) {
                     string result = prefixNotationTroofSolver();
-                    symbolTable[variableIndex][1] = result;
+                    if (isExecute) {
+                        symbolTable[variableIndex][1] = result;
+                    }
 
                     return true;
                 } 
@@ -986,10 +987,12 @@ namespace ralrivo
                 {
                     literal = LexicalAnalyzer.isVarident(CODE[0]);
                     int exist = isExistingVarident(literal);
-                    if (!literal.Equals("") && exist != -1 && isExecute)
+                    if (!literal.Equals("") && exist != -1)
                     {
                         CODE[0] = CODE[0].Substring(literal.Length);
-                        symbolTable[variableIndex][1] = symbolTable[exist][1];
+                        if (isExecute) {
+                            symbolTable[variableIndex][1] = symbolTable[exist][1];
+                        }
 
                         if (!isNewLineComment())
                         {
@@ -1065,7 +1068,9 @@ namespace ralrivo
                     }
                     else if(isOutputsTroof()) {
                         string result = prefixNotationTroofSolver();
-                        symbolTable[existOrNotVar][1] = result;
+                        if (isExecute) {
+                            symbolTable[existOrNotVar][1] = result;
+                        }
 
                         if (!isNewLineComment())
                         {
@@ -1540,10 +1545,8 @@ namespace ralrivo
                     } else if (tokens[i].Equals("%")) {
                         float num1 = float.Parse(storage.Pop());
                         float num2 = float.Parse(storage.Pop());
-                        // This path sets error without an error message, so errormsg keeps its
-                        // previous text.
                         if (num2 == 0) {
-                            error = true;
+                            setError("Division by zero encountered");
                             return float.NaN;
                         }
                         storage.Push((num1 % num2).ToString());

@@ -58,6 +58,10 @@ namespace ralrivo.Tests
                 + "I HAS A f ITZ 1\nf R \"cat\"\nI HAS A g ITZ 1\ng R PRODUKT OF b AN 2\nI HAS A h ITZ 1\nh R e\nKTHXBYE");
             Assert.Equal(new[] { "NOOB", "4", "4", "4.5", "WIN", "\"cat\"", "8", "WIN" },
                 new[] { "a", "b", "c", "d", "e", "f", "g", "h" }.Select(ValueOf));
+
+            Assert.Equal(new[] { "NOOB" }, Run("HAI\nI HAS A x\nVISIBLE x\nx R 5\nKTHXBYE"));
+            Assert.Equal(new[] { "NOOB" }, Run("HAI\nI HAS A x\nVISIBLE x\nx R 5\nKTHXBYE"));
+            Assert.Equal(new[] { "IT", "x" }, SyntaxAnalyzer.symbolTable.Select(row => row[0]));
         }
 
         [Fact]
@@ -70,6 +74,7 @@ namespace ralrivo.Tests
 
         [Theory]
         [InlineData("VISIBLE QUOSHUNT OF 1 AN 0", "Division by zero encountered")]
+        [InlineData("VISIBLE MOD OF 5 AN 0", "Division by zero encountered")]
         [InlineData("I HAS A s ITZ \"cat\"\nVISIBLE SUM OF s AN 1", "Literal not valid for the operation")]
         public void ArithmeticErrors(string statements, string message)
         {
@@ -91,7 +96,7 @@ namespace ralrivo.Tests
         {
             Assert.Equal(new[] { "5", "3.5", "WIN", "hi", "WIN" },
                 Run("HAI\nI HAS A x ITZ WIN\nSUM OF 2 AN 3\nVISIBLE IT\nQUOSHUNT OF 7.0 AN 2\nVISIBLE IT\nDIFFRINT 1 AN 2\nVISIBLE IT\n"
-                    + "\"hi\"\nVISIBLE IT\nx\nVISIBLE IT\nKTHXBYE"));
+                    + "  \"hi\"\nVISIBLE IT\nx\nVISIBLE IT\nKTHXBYE"));
         }
 
         [Fact]
@@ -100,6 +105,15 @@ namespace ralrivo.Tests
             Assert.Equal(new[] { "yes", "no" },
                 Run("HAI\nBOTH SAEM 1 AN 1\nO RLY?\n  YA RLY\n    VISIBLE \"yes\"\n  NO WAI\n    VISIBLE \"no\"\nOIC\n"
                     + "FAIL\nO RLY?\n  YA RLY\n    VISIBLE \"yes\"\n  NO WAI\n    VISIBLE \"no\"\nOIC\nKTHXBYE"));
+        }
+
+        [Fact]
+        public void BranchNotTakenStoresNothing()
+        {
+            Assert.Equal(new[] { "no", "1 2" },
+                Run("HAI\nI HAS A x ITZ 1\nI HAS A y ITZ 2\nFAIL\nO RLY?\n  YA RLY\n    I HAS A z ITZ SUM OF 1 AN 2\n    I HAS A t ITZ BOTH OF WIN AN WIN\n"
+                    + "    I HAS A u ITZ y\n    x R BOTH OF WIN AN WIN\n    y R x\n  NO WAI\n    VISIBLE \"no\"\nOIC\nVISIBLE x \" \" y\nKTHXBYE"));
+            Assert.Equal(new[] { "IT", "x", "y" }, SyntaxAnalyzer.symbolTable.Select(row => row[0]));
         }
 
         [Fact]
