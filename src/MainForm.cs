@@ -19,6 +19,7 @@ namespace ralrivo
             ClientSize = new Size(900, 560);
 
             codeEditor.Multiline = true;
+            codeEditor.AcceptsReturn = true;
             codeEditor.AcceptsTab = true;
             codeEditor.ScrollBars = ScrollBars.Both;
             codeEditor.WordWrap = false;
