@@ -7,11 +7,10 @@ namespace ralrivo.Tests
 {
     public class MainFormTests
     {
-        private static MainForm Execute(MainForm form, params string[] lines)
+        private static void Execute(MainForm form, params string[] lines)
         {
             form.codeEditor.Lines = lines;
             form.executeButton.PerformClick();
-            return form;
         }
 
         private static string[] Rows(MainForm form)
