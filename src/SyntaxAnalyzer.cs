@@ -37,6 +37,7 @@ namespace ralrivo
         {
             CODE.Clear();
             symbolTable.Clear();
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
             copyString(lines);
             startOfLine = true;
             isExecute = true;
@@ -150,9 +151,9 @@ namespace ralrivo
                     }
                     else if(isExecute)
                     {
-                        // "N1" formats with one decimal place and a culture group separator, so
-                        // 1234.56 becomes "1,234.6" in an en-US culture.
-                        symbolTable[0][1] = result.ToString("N1");
+                        // At least one decimal place and no group separator, so 1234.25 stays
+                        // "1234.25" and 3.0 stays "3.0".
+                        symbolTable[0][1] = result.ToString("0.0#####");
                     }
 
                 }
@@ -231,12 +232,16 @@ namespace ralrivo
                     }
                     else if (isExecute)
                     {
-                        symbolTable[0][1] = result.ToString("N1");
+                        symbolTable[0][1] = result.ToString("0.0#####");
                     }
                 }
                 else if (!prefixNotaCO.Equals("") && startOfLine && isExecute) {
                     string result = prefixNotationTroofSolver();
                     symbolTable[0][1] = result;
+                }
+                else if (!isExecute) {
+                    prefixNotaMO = "";
+                    prefixNotaCO = "";
                 }
                 return isConditionalStatements(isIfStatement, isFinal);
             }
@@ -484,7 +489,7 @@ namespace ralrivo
                     }
                 } else {
                     if(isExecute) {
-                        visibleArgs += result.ToString("N1");
+                        visibleArgs += result.ToString("0.0#####");
                     }
                 }
                 return true;
@@ -811,9 +816,9 @@ namespace ralrivo
                     }
                 } else {
                     if(prefixNotaCO.Equals("")) {
-                        prefixNotaCO += result.ToString("N1");
+                        prefixNotaCO += result.ToString("0.0#####");
                     } else {
-                        prefixNotaCO += " " + result.ToString("N1");
+                        prefixNotaCO += " " + result.ToString("0.0#####");
                     }
                 }
 
@@ -914,9 +919,9 @@ namespace ralrivo
                 {
                     
                     CODE[0] = CODE[0].Substring(varident.Length);
-                    // Variables are only added while executing; a declaration in a skipped branch
-                    // keeps exist at -1.
-                    if (exist == -1 && isExecute)
+                    // A declaration in a skipped branch adds the name too, so later lines of that
+                    // branch can use it; its value stays NOOB.
+                    if (exist == -1)
                     {
                         symbolTable.Add(new string[2] { varident, "NOOB" });
                         exist = symbolTable.Count - 1;
@@ -951,7 +956,7 @@ namespace ralrivo
                     }
                     else if (isExecute)
                     {
-                        symbolTable[variableIndex][1] = result.ToString("N1");
+                        symbolTable[variableIndex][1] = result.ToString("0.0#####");
                     }
                     if (!isNewLineComment())
                     {
@@ -1056,8 +1061,8 @@ namespace ralrivo
                         else if(isExecute)
                         {
                             // This path formats with five decimal places while declarations and IT
-                            // use one.
-                            symbolTable[existOrNotVar][1] = (result).ToString("N5");
+                            // keep the digits the value has.
+                            symbolTable[existOrNotVar][1] = (result).ToString("F5");
                         }
                         if (!isNewLineComment())
                         {
@@ -1517,8 +1522,8 @@ namespace ralrivo
                         float num2 = float.Parse(storage.Pop());
 
                         // num2 is the right operand (the divisor). Example: "/ 7 0" sets the error
-                        // and returns NaN.
-                        if (num2 == 0) {
+                        // and returns NaN when executing.
+                        if (num2 == 0 && isExecute) {
                             setError("Division by zero encountered");
                             return float.NaN;
                         }
@@ -1545,7 +1550,7 @@ namespace ralrivo
                     } else if (tokens[i].Equals("%")) {
                         float num1 = float.Parse(storage.Pop());
                         float num2 = float.Parse(storage.Pop());
-                        if (num2 == 0) {
+                        if (num2 == 0 && isExecute) {
                             setError("Division by zero encountered");
                             return float.NaN;
                         }
@@ -1572,7 +1577,7 @@ namespace ralrivo
             Stack<string> storage = new Stack<string>();
 
             //Split string into tokens and add it into a list
-            string[] tokens = prefixNotaCO.Split(' ');
+            string[] tokens = Regex.Matches(prefixNotaCO, "\".*?\"(?= |$)|[^ ]+").Cast<Match>().Select(token => token.Value).ToArray();
 
             if(prefixNotaCO.Length != 0) 
             {

@@ -70,6 +70,9 @@ namespace ralrivo.Tests
             Assert.Equal(new[] { "7", "-2", "3", "3.5", "1", "7 3", "5", "5" },
                 Run("HAI\nI HAS A s ITZ \"4\"\nVISIBLE SUM OF 1 AN PRODUKT OF 2 AN 3\nVISIBLE DIFF OF 1 AN 3\nVISIBLE QUOSHUNT OF 7 AN 2\nVISIBLE QUOSHUNT OF 7.0 AN 2\n"
                     + "VISIBLE MOD OF 7 AN 3\nVISIBLE BIGGR OF 3 AN 7 \" \" SMALLR OF 3 AN 7\nVISIBLE SUM OF \"2\" AN 3\nVISIBLE SUM OF s AN 1\nKTHXBYE"));
+
+            Assert.Equal(new[] { "0.25", "2001.5", "2001.00000" },
+                Run("HAI\nVISIBLE QUOSHUNT OF 1.0 AN 4\nI HAS A q ITZ SUM OF 1000.5 AN 1000\nVISIBLE SUM OF q AN 1\nq R PRODUKT OF 1000.5 AN 2\nVISIBLE q\nKTHXBYE"));
         }
 
         [Theory]
@@ -89,6 +92,8 @@ namespace ralrivo.Tests
                 Run("HAI\nI HAS A w ITZ WIN\nVISIBLE NOT w\nVISIBLE BOTH OF WIN AN FAIL\nVISIBLE EITHER OF FAIL AN WIN\nVISIBLE WON OF WIN AN WIN\n"
                     + "VISIBLE ALL OF WIN AN WIN MKAY\nVISIBLE ALL OF WIN AN FAIL AN WIN MKAY\nVISIBLE ANY OF FAIL AN WIN MKAY\n"
                     + "VISIBLE BOTH SAEM 3 AN 3.0\nVISIBLE BOTH SAEM \"a\" AN \"b\"\nVISIBLE DIFFRINT SUM OF 1 AN 1 AN 3\nKTHXBYE"));
+
+            Assert.Equal(new[] { "WIN" }, Run("HAI\nI HAS A s ITZ \"a b\"\nVISIBLE BOTH SAEM s AN \"a b\"\nKTHXBYE"));
         }
 
         [Fact]
@@ -112,8 +117,12 @@ namespace ralrivo.Tests
         {
             Assert.Equal(new[] { "no", "1 2" },
                 Run("HAI\nI HAS A x ITZ 1\nI HAS A y ITZ 2\nFAIL\nO RLY?\n  YA RLY\n    I HAS A z ITZ SUM OF 1 AN 2\n    I HAS A t ITZ BOTH OF WIN AN WIN\n"
-                    + "    I HAS A u ITZ y\n    x R BOTH OF WIN AN WIN\n    y R x\n  NO WAI\n    VISIBLE \"no\"\nOIC\nVISIBLE x \" \" y\nKTHXBYE"));
-            Assert.Equal(new[] { "IT", "x", "y" }, SyntaxAnalyzer.symbolTable.Select(row => row[0]));
+                    + "    I HAS A u ITZ y\n    x R BOTH OF WIN AN WIN\n    y R x\n    VISIBLE z\n    z R 6\n  NO WAI\n    VISIBLE \"no\"\nOIC\nVISIBLE x \" \" y\nKTHXBYE"));
+            Assert.Equal(new[] { "NOOB", "NOOB", "NOOB" }, new[] { "z", "t", "u" }.Select(ValueOf));
+
+            Assert.Equal(new[] { "7", "WIN", "WIN" },
+                Run("HAI\nFAIL\nO RLY?\n  YA RLY\n    SUM OF 1 AN 2\n    VISIBLE QUOSHUNT OF 1 AN 0 \" \" MOD OF 1 AN 0\n  NO WAI\n    SUM OF 3 AN 4\nOIC\nVISIBLE IT\n"
+                    + "WIN\nO RLY?\n  YA RLY\n    VISIBLE IT\n  NO WAI\n    BOTH SAEM 1 AN 2\nOIC\nVISIBLE IT\nKTHXBYE"));
         }
 
         [Fact]
