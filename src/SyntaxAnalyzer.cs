@@ -201,9 +201,9 @@ namespace ralrivo
             // GTFO inside a switch turns execution off for the rest of the case block; isEndIf
             // turns it back on at OIC.
             if (!isIfStatement && LexicalAnalyzer.isGTFO(CODE[0])) {
-                Int32 isStatement = CODE[0].IndexOf("GTFO");
-                if(isStatement != -1) {
-                    CODE[0] = CODE[0].Substring(isStatement + 4);
+                Int32 findPos = CODE[0].IndexOf("GTFO");
+                if(findPos != -1) {
+                    CODE[0] = CODE[0].Substring(findPos + 4);
                     isExecute = false;
                     if(!isNewLineComment()) {
                         setError("Unexpected statement/s encountered");
