@@ -886,14 +886,14 @@ namespace ralrivo
 
                     // Interaction.InputBox returns "" when the dialog is cancelled or left empty;
                     // that case stores "NOOB".
-                    object val = Interaction.InputBox("Enter input here:", "Input");
-                    if ((string)val == "")
+                    string val = Interaction.InputBox("Enter input here:", "Input");
+                    if (val == "")
                     {
                         val = "NOOB";
                     }
                     // Input is always stored quoted, so it is a string even when the user types a
                     // number.
-                    symbolTable[varidentIndex][1] = "\"" + (string)val + "\"";
+                    symbolTable[varidentIndex][1] = "\"" + val + "\"";
 
                     if (!isNewLineComment())
                     {
@@ -1062,7 +1062,7 @@ namespace ralrivo
                         {
                             // This path formats with five decimal places while declarations and IT
                             // keep the digits the value has.
-                            symbolTable[existOrNotVar][1] = (result).ToString("F5");
+                            symbolTable[existOrNotVar][1] = result.ToString("F5");
                         }
                         if (!isNewLineComment())
                         {
