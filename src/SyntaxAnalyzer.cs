@@ -1026,8 +1026,8 @@ namespace ralrivo
                     return false;
                 }
                 Int32 startPos = CODE[0].IndexOf(varident) + varident.Length;
-                string isR = CODE[0].Substring(startPos);
-                if (LexicalAnalyzer.isR(isR))
+                string afterVarident = CODE[0].Substring(startPos);
+                if (LexicalAnalyzer.isR(afterVarident))
                 {
                     // The match requires exactly one space on each side of R.
                     startPos = CODE[0].IndexOf(varident + " R ") + varident.Length + 3;
@@ -1701,15 +1701,15 @@ namespace ralrivo
             }
         }
 
-        private static bool isVariableValid(ref string varident) {
+        private static bool isVariableValid(ref string value) {
             Regex NUMBARorNUMBR = new Regex(@"^ ?((-?[1-9][0-9]*|0)(\.[0-9]+)?)");
             Regex quotedNum = new Regex(@"^ ?(""(-?[1-9][0-9]*|0)(\.[0-9]+)?"")");
             // No terminator is required here, unlike the literal checks in isMathArgs.
-            if(NUMBARorNUMBR.IsMatch(varident)) {
+            if(NUMBARorNUMBR.IsMatch(value)) {
                 return true;
             }
-            else if(quotedNum.IsMatch(varident)) {
-                varident = varident.Substring(1, varident.Length - 2);
+            else if(quotedNum.IsMatch(value)) {
+                value = value.Substring(1, value.Length - 2);
                 return true;
             }
             setError("Literal not valid for the operation");
